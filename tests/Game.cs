@@ -21,10 +21,6 @@ public static class Game {
 		return output.ToString();
 	}
 
-	public static string Play(params string[] commands) {
-		return Play(Prefs(), commands);
-	}
-
 	public static Dictionary<string, string> Saved(string prefsFile) {
 		return File.ReadAllLines(prefsFile).Select(l => l.Split('\t')).ToDictionary(f => f[0], f => f[2]);
 	}
