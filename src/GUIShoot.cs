@@ -125,6 +125,6 @@ public class GUIShoot : MonoBehaviour {
 	}
 	
 	public int GetForce() {
-		return (int)(this.shootValue * 69);
+		return (int)(this.shootValue / 0.69f * 100);
 	}
 }
