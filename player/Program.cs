@@ -1,12 +1,15 @@
 // The host's part of the game: starts the engine stand-in with scene Menu and plays it from one
 // command a line (see README.md).
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
 using UnityEngine;
 
 public static class Program {
+	private static Dictionary<int, Vector2> last = new Dictionary<int, Vector2>();
+
 	public static void Main(string[] args) {
 		Run(Console.In, args.Length > 0 ? args[0] : "playerprefs.txt");
 	}
@@ -61,7 +64,7 @@ public static class Program {
 	private static void Drag(float x1, float y1, float x2, float y2, float seconds) {
 		int n = Count(seconds);
 		Frames(1, i => new[] { Finger(0, TouchPhase.Began, x1, y1) });
-		Frames(n, i => new[] { Finger(0, TouchPhase.Moved, x1 + (x2 - x1) * (i + 1) / n, y1 + (y2 - y1) * (i + 1) / n, (x2 - x1) / n, (y2 - y1) / n) });
+		Frames(n, i => new[] { Finger(0, TouchPhase.Moved, x1 + (x2 - x1) * (i + 1) / n, y1 + (y2 - y1) * (i + 1) / n) });
 		Frames(1, i => new[] { Finger(0, TouchPhase.Ended, x2, y2) });
 	}
 
@@ -75,9 +78,12 @@ public static class Program {
 		return Math.Max(1, (int)Math.Round(seconds / Time.deltaTime));
 	}
 
-	/// <summary>A touch at top-left pixels, handed on as Unity's bottom-left ones.</summary>
-	private static Touch Finger(int id, TouchPhase phase, float x, float y, float dx = 0, float dy = 0) {
-		return new Touch { fingerId = id, phase = phase, position = Engine.Flip(new Vector2(x, y)), deltaPosition = new Vector2(dx, -dy), deltaTime = Time.deltaTime };
+	/// <summary>A touch at top-left pixels, handed on as Unity's bottom-left ones; it has moved by the change since the finger's last frame.</summary>
+	private static Touch Finger(int id, TouchPhase phase, float x, float y) {
+		Vector2 p = Engine.Flip(new Vector2(x, y));
+		Vector2 delta = phase == TouchPhase.Began || !last.ContainsKey(id) ? Vector2.zero : p - last[id];
+		last[id] = p;
+		return new Touch { fingerId = id, phase = phase, position = p, deltaPosition = delta, deltaTime = Time.deltaTime };
 	}
 
 	private static float N(string s) {
