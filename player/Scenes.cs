@@ -274,15 +274,16 @@ public static class Scenes {
 		}
 	}
 
-	/// <summary>The bonus castle: a base up to 1.2 and 28 pieces stacked on it within |x| &lt;= 1.</summary>
+	/// <summary>The bonus castle: 28 pieces stacked above y = 1.2 within |x| &lt;= 1, asleep until hit.</summary>
 	private static void BonusLevel() {
-		GameObject castle = Box(Obj("Castle", "Castle", 0, 0.6f, 0), 2, 1.2f, 2, "stone");
+		GameObject castle = Obj("Castle", "Castle", 0, 0.6f, 0);
+		Show(castle, "stone");
 		castle.AddComponent<ProcessBonusLevel>();
 		castle.AddComponent<GUIBonusLevel>();
 		Obj("Target", "Target", 0, 2, 0);
 		for (int i = 0; i < 28; i++) {
 			GameObject piece = Box(Obj("piece" + (i + 1), "Untagged", -0.6f + i % 4 * 0.4f, 1.4f + i / 4 * 0.4f, 0), 0.4f, 0.4f, 0.4f, "wood");
-			Body(piece, 0.5f, true);
+			Body(piece, 0.1f, true);
 			piece.AddComponent<ObjectBonusLevel>();
 		}
 		Balls();
