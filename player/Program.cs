@@ -44,6 +44,7 @@ public static class Program {
 		case "key":
 			KeyCode key = Enum.Parse<KeyCode>(w[1], true);
 			Frames(Count(w.Length > 2 ? N(w[2]) : 0), i => new Touch[0], key);
+			Frames(1, i => new Touch[0]);
 			break;
 		case "wait":
 			Frames(Count(N(w[1])), i => new Touch[0]);

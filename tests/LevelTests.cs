@@ -4,7 +4,7 @@ using Xunit;
 
 /// <summary>Levels 1-10 played from the table: aiming, shooting, the cage and the result.</summary>
 public class LevelTests {
-	const string ToLevel = "tap 640 280\nwait 0.02\ntap 1120 640\nwait 0.1", Start = "tap 640 430", Aim = "wait 5";
+	public const string ToLevel = "tap 640 280\nwait 0.02\ntap 1120 640\nwait 0.1", Start = "tap 640 430", Aim = "wait 5";
 	const string Good = "drag 1200 50 1200 266", Weak = "drag 1200 50 1200 122", Shot = "wait 6.2";
 
 	public static string Prefs(int level, params string[] more) {
