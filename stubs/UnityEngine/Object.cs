@@ -151,7 +151,7 @@ namespace UnityEngine {
 		internal List<IEnumerator> coroutines = new List<IEnumerator>();
 
 		public Coroutine StartCoroutine(IEnumerator routine) {
-			if (Engine.Step(routine)) {
+			if (routine.MoveNext()) {
 				coroutines.Add(routine);
 			}
 			return new Coroutine();
