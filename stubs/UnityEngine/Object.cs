@@ -122,7 +122,6 @@ namespace UnityEngine {
 			set { gameObject.name = value; }
 		}
 
-		public string tag { get { return gameObject.tag; } }
 		public Transform transform { get { return gameObject.transform; } }
 		public Renderer renderer { get { return gameObject.renderer; } }
 		public Rigidbody rigidbody { get { return gameObject.rigidbody; } }

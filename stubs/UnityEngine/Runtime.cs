@@ -54,7 +54,7 @@ namespace UnityEngine {
 		public static int height { get { return 720; } }
 	}
 
-	public enum RuntimePlatform { WindowsPlayer, Android }
+	public enum RuntimePlatform { Android }
 
 	public enum SystemLanguage { English, German }
 
