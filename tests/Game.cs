@@ -21,6 +21,13 @@ public static class Game {
 		return output.ToString();
 	}
 
+	/// <summary>Runs the engine on with no input, where a test has set something up by hand.</summary>
+	public static void Frames(float seconds) {
+		for (int i = 0; i < seconds / Time.deltaTime; i++) {
+			Engine.Frame(new Touch[0]);
+		}
+	}
+
 	public static Dictionary<string, string> Saved(string prefsFile) {
 		return File.ReadAllLines(prefsFile).Select(l => l.Split('\t')).ToDictionary(f => f[0], f => f[2]);
 	}

@@ -5,7 +5,7 @@ using Xunit;
 /// <summary>Levels 1-10 played from the table: aiming, shooting, the cage and the result.</summary>
 public class LevelTests {
 	public const string ToLevel = "tap 640 280\nwait 0.02\ntap 1120 640\nwait 0.1", Start = "tap 640 430", Aim = "wait 5";
-	const string Good = "drag 1200 50 1200 266", Weak = "drag 1200 50 1200 122", Shot = "wait 6.2";
+	public const string Good = "drag 1200 50 1200 266", Weak = "drag 1200 50 1200 122", Shot = "wait 6.2";
 
 	public static string Prefs(int level, params string[] more) {
 		return Game.Prefs(new[] { "FirstStart\tint\t0", "LanguageCode\tstring\ten", "LevelDone\tint\t" + (level - 1), "LevelActive\tint\t" + level }.Concat(more).ToArray());
@@ -17,12 +17,6 @@ public class LevelTests {
 
 	static T Script<T>(string name) where T : Component {
 		return GameObject.Find(name).GetComponent<T>();
-	}
-
-	static void Frames(float seconds) {
-		for (int i = 0; i < seconds / Time.deltaTime; i++) {
-			Engine.Frame(new Touch[0]);
-		}
 	}
 
 	[Fact]
@@ -59,7 +53,7 @@ public class LevelTests {
 		MyCamera camera = Script<MyCamera>("MainCamera");
 		Assert.True(camera.GetMoveUpAngle() > 10);
 		Assert.True(camera.IsCameraInViewMode());
-		Frames(2);
+		Game.Frames(2);
 		Assert.Equal(3, camera.GetMoveUpAngle());
 		Level(6, "touch began 500 360 began 700 360", "touch moved 480 360 moved 720 360", "touch moved 460 360 moved 740 360");
 		Assert.Equal(52, Script<Camera>("MainCamera").fieldOfView);
@@ -73,7 +67,7 @@ public class LevelTests {
 		Rigidbody ball = GameObject.Find("Schuss1").rigidbody;
 		Assert.Equal(-(300 + 10 * 43) * 0.02f * Mathf.Cos(20 * Mathf.PI / 180), ball.velocity.x, 2);
 		Assert.True(ball.useGravity);
-		Frames(5);
+		Game.Frames(5);
 		Assert.Contains("texture ballLight 845,616", Game.Play(Prefs(6), ToLevel, Start, Aim, Weak, Shot, "screen"));
 	}
 
@@ -84,7 +78,7 @@ public class LevelTests {
 		Rigidbody ball = GameObject.Find("Schuss2").rigidbody;
 		ball.transform.position = new Vector3(1.3f, 1, 0);
 		ball.AddForce(new Vector3(-150, 0, 0));
-		Frames(0.1f);
+		Game.Frames(0.1f);
 		Assert.Equal("rusty", GameObject.Find("railing1").renderer.material.name);
 		Assert.False(GameObject.Find("cover").renderer.enabled);
 		Assert.False(ball.renderer.enabled || ball.collider.enabled);
@@ -92,7 +86,7 @@ public class LevelTests {
 		ball = GameObject.Find("Schuss3").rigidbody;
 		ball.transform.position = new Vector3(1.3f, 1, 0);
 		ball.AddForce(new Vector3(-150, 0, 0));
-		Frames(0.1f);
+		Game.Frames(0.1f);
 		Assert.False(GameObject.Find("railing1").renderer.enabled);
 		Assert.Equal(new[] { "wobbyBodyBroken1", "cageBroken" }, new[] { GameObject.Find("wobbyBody").renderer.material.name, cage.GetComponent<MeshCollider>().sharedMesh.name });
 	}

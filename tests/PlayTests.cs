@@ -2,27 +2,21 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static LevelTests;
 
 /// <summary>The bonus level, moving obstacles, the decoy cage, sky, foliage, FPS counter and sounds.</summary>
 public class PlayTests {
-	const string ToBonus = "tap 640 280\nwait 0.02\ntap 640 360\nwait 0.02", Start = "tap 640 430", Aim = "wait 5";
-	const string Good = "drag 1200 50 1200 266", Weak = "drag 1200 50 1200 122", Shot = "wait 6.2";
+	const string ToBonus = "tap 640 280\nwait 0.02\ntap 640 360\nwait 0.02";
 
 	static string Bonus(int best) {
-		return LevelTests.Prefs(41, "Level41Seal\tint\t" + best);
-	}
-
-	static void Frames(float seconds) {
-		for (int i = 0; i < seconds / Time.deltaTime; i++) {
-			Engine.Frame(new Touch[0]);
-		}
+		return Prefs(41, "Level41Seal\tint\t" + best);
 	}
 
 	static void Hit(string ball, float x, float z, float force) {
 		Rigidbody rb = GameObject.Find(ball).rigidbody;
 		rb.transform.position = new Vector3(x, 1, z);
 		rb.AddForce(new Vector3(-force, 0, 0));
-		Frames(0.2f);
+		Game.Frames(0.2f);
 	}
 
 	[Fact]
@@ -48,12 +42,12 @@ public class PlayTests {
 		GameObject.Find("piece1").transform.position = new Vector3(-0.6f, 1.1f, 0);
 		GameObject.Find("piece28").transform.position = new Vector3(1.1f, 3.8f, 0);
 		GameObject.Find("piece27").transform.position = new Vector3(1, 3.8f, 0);
-		Frames(0.1f);
+		Game.Frames(0.1f);
 		Assert.Equal(2, GameObject.Find("Castle").GetComponent<ProcessBonusLevel>().GetObjectCount());
 		GameObject.Find("piece1").transform.position = new Vector3(-0.6f, 1.4f, 0);
 		GameObject.Find("piece28").transform.position = new Vector3(0.6f, 3.8f, 0);
 		GameObject.Find("piece28").transform.position = new Vector3(1.1f, 3.8f, 0);
-		Frames(0.1f);
+		Game.Frames(0.1f);
 		Assert.Equal(2, GameObject.Find("Castle").GetComponent<ProcessBonusLevel>().GetObjectCount());
 	}
 
@@ -62,7 +56,7 @@ public class PlayTests {
 		Assert.Contains("\"You knocked down 0 pieces.\"", Game.Play(Bonus(0), ToBonus, Start, Aim, Weak, Shot, Weak, Shot, Weak, "wait 10", "screen"));
 		Game.Play(Bonus(0), ToBonus, Start, Aim, Weak, Shot, Weak, Shot, Weak);
 		GameObject.Find("piece1").transform.position = new Vector3(-0.6f, 1.1f, 0);
-		Frames(10);
+		Game.Frames(10);
 		Assert.Equal("You knocked down one piece.", GameObject.Find("statsText").guiText.text);
 	}
 
@@ -83,7 +77,7 @@ public class PlayTests {
 	[InlineData(8, 6, new[] { 0, 2f, 4 }, new[] { 7, -4, 9, 0, 7, 4f })]
 	[InlineData(9, 8, new[] { 0, 2f, 4, 6 }, new[] { 7, -4, 9, 0, 7, 4, 5, 0f })]
 	public void ObstaclesLoopThroughTheirPointsAndStopAtTheShowdown(int level, int period, float[] times, float[] xz) {
-		LevelTests.Level(level);
+		Level(level);
 		Transform obstacle = GameObject.Find("obstacle").transform;
 		for (int i = 0; i < times.Length; i++) {
 			while (Mathf.Abs((Time.time - Time.deltaTime) % period - times[i]) > 0.001f) {
@@ -91,15 +85,15 @@ public class PlayTests {
 			}
 			Assert.True((obstacle.position - new Vector3(xz[i * 2], 1, xz[i * 2 + 1])).magnitude < 0.2f);
 		}
-		Game.Play(LevelTests.Prefs(level), LevelTests.ToLevel, Start, Aim, Weak, Shot, Weak, Shot, Weak, "wait 6");
+		Game.Play(Prefs(level), ToLevel, Start, Aim, Weak, Shot, Weak, Shot, Weak, "wait 6");
 		Vector3 stopped = GameObject.Find("obstacle").transform.position;
-		Frames(1);
+		Game.Frames(1);
 		Assert.Equal(stopped.ToString(), GameObject.Find("obstacle").transform.position.ToString());
 	}
 
 	[Fact]
 	public void DecoyCageBendsAndSinksButNeverEndsTheLevel() {
-		string o = LevelTests.Level(10, Weak, Shot);
+		string o = Level(10, Weak, Shot);
 		GameObject decoy = GameObject.Find("TargetFake");
 		Hit("Schuss2", 1.3f, -4, 50);
 		Assert.Equal(new[] { "(0.10,0.45,0.10)", "(-0.90,1.45,-4.90)", "gridBar", "cage" }, Railing(decoy));
@@ -108,7 +102,7 @@ public class PlayTests {
 		Hit("Schuss3", 1.3f, -4, 100);
 		Assert.Equal(new[] { "(0.10,0.25,0.10)", "(-0.90,1.25,-4.90)", "gridBarBent", "cageBent" }, Railing(decoy));
 		decoy.transform.position = new Vector3(0, 1, -6);
-		Frames(0.1f);
+		Game.Frames(0.1f);
 		Assert.Equal(new[] { "(0.10,0.00,0.10)", "(-0.90,0.99,-6.90)", "gridBar", "cageBroken" }, Railing(decoy));
 		Assert.False(GameObject.Find("Castle").GetComponent<ProcessLvl>().IsShowDown());
 	}
@@ -120,7 +114,7 @@ public class PlayTests {
 
 	[Fact]
 	public void EachTerrainLoadPicksASky() {
-		string o = Game.Play(LevelTests.Prefs(6), LevelTests.ToLevel, Start, Aim, string.Concat(Enumerable.Repeat("tap 120 290\nwait 0.1\nscene\n", 8)));
+		string o = Game.Play(Prefs(6), ToLevel, Start, Aim, string.Concat(Enumerable.Repeat("tap 120 290\nwait 0.1\nscene\n", 8)));
 		string[] sky = o.Split('\n').Where(l => new[] { "rainbow", "sun", "skybox", "cloud1", "cloud2" }.Contains(l.Split(' ')[0])).ToArray();
 		Assert.Equal(40, sky.Length);
 		Assert.True(Enumerable.Range(0, 8).Select(i => string.Join(" ", sky.Skip(i * 5).Take(5))).Distinct().Count() > 3);
@@ -128,18 +122,18 @@ public class PlayTests {
 
 	[Fact]
 	public void FoliageFacesTheCameraAndHidesBehindIt() {
-		LevelTests.Level(6);
+		Level(6);
 		GameObject laub = GameObject.Find("laub");
 		Assert.True(laub.renderer.enabled);
 		Assert.Equal(94.96, laub.transform.eulerAngles.y, 2);
 		Assert.Equal(0, laub.transform.eulerAngles.x);
-		LevelTests.Level(6, "drag 100 360 1200 360 4", "wait 2");
+		Level(6, "drag 100 360 1200 360 4", "wait 2");
 		Assert.False(GameObject.Find("laub").renderer.enabled);
 	}
 
 	[Fact]
 	public void FpsCounterShowsAtTheTopLeftAndF1TogglesIt() {
-		string o = LevelTests.Level(6, "screen", "key F1", "screen", "key F1", "screen");
+		string o = Level(6, "screen", "key F1", "screen", "key F1", "screen");
 		string[] screens = o.Split("wink")[1].Split("button levelRetry");
 		Assert.Contains("label \"FPS : 51.00\" 0,0 200x20", screens[0]);
 		Assert.DoesNotContain("FPS", screens[1]);
@@ -148,7 +142,7 @@ public class PlayTests {
 
 	[Fact]
 	public void TableLevelButtonsPlayTheirFiveClips() {
-		string o = Game.Play(LevelTests.Prefs(1), "tap 640 280", "tap 140 250", "tap 380 250", "tap 640 250", "tap 900 250", "tap 1150 250");
+		string o = Game.Play(Prefs(1), "tap 640 280", "tap 140 250", "tap 380 250", "tap 640 250", "tap 900 250", "tap 1150 250");
 		Assert.Equal(Enumerable.Range(1, 5).Select(i => "sound Wobby" + i), o.Split('\n').Where(l => l.StartsWith("sound Wobby")));
 	}
 }
