@@ -24,7 +24,7 @@ public class Cannon : MonoBehaviour {
 	/// At full stick the angles change by 3 degrees per second. Horizontal is held within ±25 and
 	/// vertical within 10 to 30.
 	/// </summary>
-	private void OnGUI() {
+	private void Update() {
 		if (!myCamera.IsCameraInViewMode()) {
 			angleHor = angleHor + joystick.position.x * 3 * Time.deltaTime;
 			angleHor = Mathf.Min(maxAngleHor, Mathf.Max(-maxAngleHor, angleHor));

@@ -167,6 +167,7 @@ namespace UnityEngine {
 	/// <summary>Records each call of this frame (kind, text or texture, rect in screen pixels after group offsets).</summary>
 	public static class GUI {
 		internal static List<string> records = new List<string>();
+		internal static bool layout;
 		private static Stack<Vector2> groups = new Stack<Vector2>();
 
 		public static GUISkin skin { get; set; }
@@ -208,9 +209,9 @@ namespace UnityEngine {
 			return Clicked(Record("button", Name(t), r));
 		}
 
-		/// <summary>True in the frame in which a touch that began inside the rect ends inside it.</summary>
+		/// <summary>True in the frame in which a touch that began inside the rect ends inside it (not in the layout pass).</summary>
 		private static bool Clicked(Rect r) {
-			return Input.touches.Any(t => t.phase == TouchPhase.Ended && r.Contains(Engine.Flip(t.position))
+			return !layout && Input.touches.Any(t => t.phase == TouchPhase.Ended && r.Contains(Engine.Flip(t.position))
 				&& Input.began.TryGetValue(t.fingerId, out Vector2 b) && r.Contains(Engine.Flip(b)));
 		}
 
