@@ -368,7 +368,7 @@ public class Process : MonoBehaviour
   protected void Reload()
   {
     PlayerPrefs.SetInt("SkipCameraIntro", 1);
-    Application.LoadLevelAsync("Terrain");
+    Application.LoadLevel("Terrain");
     Application.LoadLevelAdditive("Level_" + levelNumber);
   }
 

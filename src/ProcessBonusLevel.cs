@@ -303,7 +303,7 @@ public class ProcessBonusLevel : MonoBehaviour {
 	/// </summary>
 	protected void Reload() {
 		PlayerPrefs.SetInt("SkipCameraIntro", 1);
-		Application.LoadLevelAsync ("Terrain");
+		Application.LoadLevel ("Terrain");
 		Application.LoadLevelAdditive ("Level_41");
 	}
 

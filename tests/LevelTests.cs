@@ -126,6 +126,7 @@ public class LevelTests {
 		Assert.Contains("animation wobby worry", parts[0]);
 		Assert.Contains("button \"Again\" 256,14", parts[1]);
 		Assert.Contains("guitexture joystick", parts[1].Split("button-24")[1]);
+		Assert.NotNull(GameObject.Find("Castle").GetComponent<ProcessLvl>());
 		Assert.Equal(new[] { "5", "6", "1" }, new[] { "LevelDone", "LevelActive", "SkipCameraIntro" }.Select(k => Game.Saved(prefs)[k]));
 	}
 

@@ -58,9 +58,6 @@ namespace UnityEngine {
 
 	public enum SystemLanguage { English, German }
 
-	public class AsyncOperation {
-	}
-
 	public static class Application {
 		/// <summary>The stand-in is the phone the game was made for.</summary>
 		public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
@@ -71,11 +68,6 @@ namespace UnityEngine {
 
 		public static void LoadLevel(string name) {
 			Engine.loads.Add(new KeyValuePair<string, bool>(name, false));
-		}
-
-		public static AsyncOperation LoadLevelAsync(string name) {
-			LoadLevel(name);
-			return new AsyncOperation();
 		}
 
 		public static void LoadLevelAdditive(string name) {
