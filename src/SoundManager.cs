@@ -15,8 +15,8 @@ public class SoundManager : MonoBehaviour
 	private static SoundManager instance;
 	
 	/// <summary>
-	/// Clips are static so the static Play helpers can reach them without an instance, but they
-	/// stay null until Start has run on the created instance.
+	/// Clips are static so the static Play helpers can reach them without an instance; they are
+	/// loaded in Awake, which runs as soon as the instance is created.
 	/// </summary>
 	private static AudioClip soundButton;
 	private static AudioClip soundSeal;
@@ -48,7 +48,7 @@ public class SoundManager : MonoBehaviour
 		}
 	}
 	
-	private void Start()
+	private void Awake()
 	{
 		// load all needed sounds
 		soundButton = (AudioClip) Resources.Load("Sounds/button-24");

@@ -1,5 +1,8 @@
 using System.Globalization;
+using System.IO;
 using System.Linq;
+using System.Reflection;
+using UnityEngine;
 using Xunit;
 
 /// <summary>Menu, texts, intro, help, level table and loading screen, played as a user would.</summary>
@@ -66,6 +69,13 @@ public class MenuTests {
 	public void EndAndTheBackKeyQuit() {
 		Assert.Equal("sound button-24", Game.Play(Later(), End, "screen").Trim());
 		Assert.Equal("sound button-24", Game.Play(Later(), "key Escape", "screen").Trim());
+		// A fresh program, whose sound manager is made in the menu's first frame, with the key down then.
+		typeof(SoundManager).GetField("soundButton", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+		StringWriter o = new StringWriter();
+		Engine.Out = o;
+		Engine.Start(Later(), "Menu");
+		Engine.Frame(new Touch[0], KeyCode.Escape);
+		Assert.Equal("sound button-24", o.ToString().Trim());
 	}
 
 	[Fact]
