@@ -558,6 +558,7 @@ public class MyCamera : MonoBehaviour {
 	
 	// ********************** GOTO ShootViewShowDownPos ****************************
 	public void GotoShowDownView() {
+		firstGotoShowDownView = true;
 		startTime = Time.time;
 		status = Status.gotoShowDownView;
 	}

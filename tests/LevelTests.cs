@@ -131,6 +131,17 @@ public class LevelTests {
 	}
 
 	[Fact]
+	public void ShowdownCameraFliesToTheCageWhereItStandsEachTime() {
+		Level(6, Weak, Shot, Weak, Shot, Weak, "wait 8");
+		MyCamera camera = Script<MyCamera>("MainCamera");
+		Vector3 first = camera.transform.position;
+		GameObject.Find("Target").transform.position += new Vector3(0, 0, 2);
+		camera.GotoShowDownView();
+		Game.Frames(1.1f);
+		Assert.Equal((first + new Vector3(0, 0, 2)).ToString(), camera.transform.position.ToString());
+	}
+
+	[Fact]
 	public void WhileAimingTheTableAndRetryButtonsAndTheBackKeyWork() {
 		Assert.Contains("button \"Play\"", Level(6, "tap 120 100", "wait 0.02", "screen"));
 		string prefs = Prefs(6);
