@@ -119,7 +119,7 @@ public class Joystick : MonoBehaviour {
 				if (touch.phase == TouchPhase.Began && CheckIfValidTouch(touch)) {
 					this.joystickActive = true;
 					myCamera.EnableZoom(false);
-				} else if (touch.phase == TouchPhase.Ended) {
+				} else if (touch.phase == TouchPhase.Ended || touch.phase == TouchPhase.Canceled) {
 					this.joystickActive = false;
 					myCamera.EnableZoom(true);
 					this.Restart();

@@ -226,9 +226,9 @@ public class MyCamera : MonoBehaviour {
 									turnVelocity = 0;
 								}
 
-								if (turnVelocity < 2) {
+								if (Mathf.Abs(turnVelocity) < 2) {
 									turnAccelerate = 32;
-								} else if (turnVelocity < 10) { 
+								} else if (Mathf.Abs(turnVelocity) < 10) { 
 									turnAccelerate = turnVelocityMax;
 								} else {
 									turnAccelerate = 56;
