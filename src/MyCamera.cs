@@ -263,7 +263,7 @@ public class MyCamera : MonoBehaviour {
 					}
 				}
 
-				if (touch1.phase == TouchPhase.Ended) {
+				if (touch1.phase == TouchPhase.Ended || touch1.phase == TouchPhase.Canceled) {
 					// After 0.5 s the camera begins sinking at 70°/s until it reaches the 3°
 					// minimum.
 					StartCoroutine (MoveUpGoingDownEnable ());
