@@ -8,7 +8,7 @@ public class GUIBalls : MonoBehaviour {
 	
 	//zugriff auf das Spiel
 	private Process process;
-	private ProcessBonusLevel process2;
+	private ProcessBonusLevel processBonusLevel;
 	private bool bonusLevel = false;
 	public MyCamera myCamera;
 	private float ballPicture;
@@ -34,7 +34,7 @@ public class GUIBalls : MonoBehaviour {
 		this.process = (Process)GameObject.FindGameObjectWithTag("Castle").GetComponent<Process>();
 		if (this.process == null) {
 			this.bonusLevel = true;
-			this.process2 = (ProcessBonusLevel)GameObject.FindGameObjectWithTag("Castle").GetComponent<ProcessBonusLevel>();
+			this.processBonusLevel = (ProcessBonusLevel)GameObject.FindGameObjectWithTag("Castle").GetComponent<ProcessBonusLevel>();
 		}
 		
 		// Each ball icon is one eighth of the screen height. The icons stand side by side at 66,
@@ -52,7 +52,7 @@ public class GUIBalls : MonoBehaviour {
 			if (!this.bonusLevel) {
 				this.ballsPlayed = this.process.GetBallsPlayed();
 			} else {
-				this.ballsPlayed = this.process2.GetBallsPlayed();
+				this.ballsPlayed = this.processBonusLevel.GetBallsPlayed();
 			}
 			
 			// Ball i is drawn light once i balls have been played. With 2 played, the first two

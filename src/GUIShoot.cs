@@ -4,7 +4,7 @@ public class GUIShoot : MonoBehaviour {
 	
 	//zugriff auf das Spiel
 	private Process process;
-	private ProcessBonusLevel process2;
+	private ProcessBonusLevel processBonusLevel;
 	private bool bonusLevel = false;
 	public MyCamera scriptKamera;
 	private Touch touch;
@@ -46,7 +46,7 @@ public class GUIShoot : MonoBehaviour {
 		this.process = (Process)GameObject.FindGameObjectWithTag("Castle").GetComponent<Process>();
 		if (this.process == null) {
 			this.bonusLevel = true;
-			this.process2 = (ProcessBonusLevel)GameObject.FindGameObjectWithTag("Castle").GetComponent<ProcessBonusLevel>();
+			this.processBonusLevel = (ProcessBonusLevel)GameObject.FindGameObjectWithTag("Castle").GetComponent<ProcessBonusLevel>();
 		}
 		
 		this.bildAnzeigeSchussBack = GetComponent<GUITexture>();
@@ -81,7 +81,7 @@ public class GUIShoot : MonoBehaviour {
 						if (!this.bonusLevel) {
 							this.process.Shoot(this.force);
 						} else {
-							this.process2.Shoot(this.force);
+							this.processBonusLevel.Shoot(this.force);
 						}
 						// The last fired strength stays visible as a marker for the next shot.
 						this.previousValue = shootValue;

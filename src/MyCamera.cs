@@ -44,7 +44,7 @@ public class MyCamera : MonoBehaviour {
 	const float normalFieldOfView = 60f;
 	float timeFaktor = 1;
 	Process process;
-	ProcessBonusLevel process2;
+	ProcessBonusLevel processBonusLevel;
 	bool bonusLevel = false;
 
 	public float moveUpAngle = 3;
@@ -120,7 +120,7 @@ public class MyCamera : MonoBehaviour {
 		// and showDownPosition.
 		if (process == null) {
 			bonusLevel = true;
-			process2 = GameObject.FindGameObjectWithTag("Castle").GetComponent<ProcessBonusLevel>();
+			processBonusLevel = GameObject.FindGameObjectWithTag("Castle").GetComponent<ProcessBonusLevel>();
 		}
 		cannon = GameObject.FindGameObjectWithTag ("cannon");
 		camera.fieldOfView = normalFieldOfView;
@@ -178,7 +178,7 @@ public class MyCamera : MonoBehaviour {
 				if(!bonusLevel){
 					process.IntroFinished();
 				} else {
-					process2.IntroFinished();
+					processBonusLevel.IntroFinished();
 				}
 			}
 			break;
@@ -384,7 +384,7 @@ public class MyCamera : MonoBehaviour {
 				if(!bonusLevel){
 					showDownPosition = process.showDownPosition;
 				} else {
-					showDownPosition = process2.showDownPosition;
+					showDownPosition = processBonusLevel.showDownPosition;
 				}
 				firstGotoShowDownView = false;
 			}
