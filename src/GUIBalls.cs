@@ -31,10 +31,10 @@ public class GUIBalls : MonoBehaviour {
 		
 		// When the Castle has no Process, the scene counts as the bonus level and
 		// ProcessBonusLevel supplies the ball count.
-		this.process = (Process)GameObject.FindGameObjectWithTag("Castle").GetComponent<Process>();
+		this.process = GameObject.FindGameObjectWithTag("Castle").GetComponent<Process>();
 		if (this.process == null) {
 			this.bonusLevel = true;
-			this.processBonusLevel = (ProcessBonusLevel)GameObject.FindGameObjectWithTag("Castle").GetComponent<ProcessBonusLevel>();
+			this.processBonusLevel = GameObject.FindGameObjectWithTag("Castle").GetComponent<ProcessBonusLevel>();
 		}
 		
 		// Each ball icon is one eighth of the screen height. The icons stand side by side at 66,

@@ -43,10 +43,10 @@ public class GUIShoot : MonoBehaviour {
 		// Only one finger is tracked, so touch 0 is always the slider finger.
 		Input.multiTouchEnabled = false;
 		
-		this.process = (Process)GameObject.FindGameObjectWithTag("Castle").GetComponent<Process>();
+		this.process = GameObject.FindGameObjectWithTag("Castle").GetComponent<Process>();
 		if (this.process == null) {
 			this.bonusLevel = true;
-			this.processBonusLevel = (ProcessBonusLevel)GameObject.FindGameObjectWithTag("Castle").GetComponent<ProcessBonusLevel>();
+			this.processBonusLevel = GameObject.FindGameObjectWithTag("Castle").GetComponent<ProcessBonusLevel>();
 		}
 		
 		this.bildAnzeigeSchussBack = GetComponent<GUITexture>();

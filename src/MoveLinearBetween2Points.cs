@@ -9,7 +9,7 @@ public class MoveLinearBetween2Points : MonoBehaviour {
 	Process process;
 	
 	private void Start () {
-		this.process = (Process)GameObject.FindGameObjectWithTag("Castle").GetComponent<Process>();
+		this.process = GameObject.FindGameObjectWithTag("Castle").GetComponent<Process>();
 	}
 	
 	// Update is called once per frame

@@ -401,7 +401,7 @@ public class Table : MonoBehaviour {
                     if (currentDistance < 0) {
                         if (currentDistance > -2) {
                         } else if (currentDistance > -6) {
-                            targetXValue =  -((-currentDistance - 2)/25) - (float) activeWindow;
+                            targetXValue =  -((-currentDistance - 2)/25) - activeWindow;
                         } else {
                             if (AllowedToSwitchWindow()) {
                                 isSwitchedWindow = true;
@@ -410,18 +410,18 @@ public class Table : MonoBehaviour {
                                 // example 0 to 1 selects level 6.
                                 levelActive = activeWindow * 5 + 1;
                                 PlayerPrefs.SetInt ("LevelActive", levelActive);
-                                targetXValue = (float) -activeWindow;
+                                targetXValue = -activeWindow;
                                 RefreshWobbies();
                             } else {
                                 // 0.16 equals the largest drag offset (6 - 2) / 25, so a blocked
                                 // swipe stays where the drag zone ended.
-                                targetXValue = 0f - (float) activeWindow - 0.16f; // verhindert dass bounce generiert wird
+                                targetXValue = -activeWindow - 0.16f; // verhindert dass bounce generiert wird
                             }
                         }
                     } else {
                         if (currentDistance < 2) {
                         } else if (currentDistance < 6) {
-                            targetXValue =  ((currentDistance - 2)/25) - (float) activeWindow;
+                            targetXValue =  ((currentDistance - 2)/25) - activeWindow;
                         } else {
                             if (activeWindow > 0) {
                                 isSwitchedWindow = true;
@@ -430,10 +430,10 @@ public class Table : MonoBehaviour {
                                 // for example 1 to 0 selects level 5.
                                 levelActive = (activeWindow + 1) * 5;
                                 PlayerPrefs.SetInt ("LevelActive", levelActive);
-                                targetXValue = (float) -activeWindow;
+                                targetXValue = -activeWindow;
                                 RefreshWobbies();
                             } else {
-                                targetXValue = 0f - (float) activeWindow + 0.16f; // verhindert dass bounce generiert wird
+                                targetXValue = -activeWindow + 0.16f; // verhindert dass bounce generiert wird
                             }
                         }
                     }
@@ -443,7 +443,7 @@ public class Table : MonoBehaviour {
             case TouchPhase.Ended:
                 if (!isSwitchedWindow) {
                     // Without a switch, releasing the touch springs back to the current table.
-                    targetXValue = (float) -activeWindow;
+                    targetXValue = -activeWindow;
                 }
                 break;
             }
