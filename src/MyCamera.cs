@@ -47,7 +47,7 @@ public class MyCamera : MonoBehaviour {
 	ProcessBonusLevel processBonusLevel;
 	bool bonusLevel = false;
 
-	public float moveUpAngle = 3;
+	public float moveUpAngle = moveUpAngleMin;
 	float moveUpOffset = 20;
 	Touch touch1;
 	Touch touch2;
@@ -141,7 +141,7 @@ public class MyCamera : MonoBehaviour {
 			moveUpIsEnabled = false;
 			turnAngle = 65;
 			distance = 35;
-			moveUpAngle = 3;
+			moveUpAngle = moveUpAngleMin;
 			break;
 		
 	// ********************** INTRO ****************************
@@ -162,15 +162,15 @@ public class MyCamera : MonoBehaviour {
 			} else if (elapsedTime <= 1.7f) {
 				distance = GetLinear (35, 30, elapsedTime - 0.2f, 1.5f);
 				turnAngle = GetLinear (65, 180, elapsedTime - 0.2f, 1.5f);
-				moveUpAngle = GetLinear (3, 60, elapsedTime - 0.2f, 1.5f);
+				moveUpAngle = GetLinear (moveUpAngleMin, 60, elapsedTime - 0.2f, 1.5f);
 			} else if (elapsedTime < 3.2f) {
 				turnAngle = GetLinear (180, 270, elapsedTime - 1.7f, 1.5f);
 			} else if (elapsedTime < 4.7f) {
 				distance = GetLinear (30, distanceNormal, elapsedTime - 3.2f, 1.5f);
 				turnAngle = GetLinear (270, 360, elapsedTime - 3.2f, 1.5f);
-				moveUpAngle = GetLinear (60, 3, elapsedTime - 3.2f, 1.5f);
+				moveUpAngle = GetLinear (60, moveUpAngleMin, elapsedTime - 3.2f, 1.5f);
 			} else {
-				moveUpAngle = 3;
+				moveUpAngle = moveUpAngleMin;
 				distance = distanceNormal;
 				// 360 and 0 give the same position and yaw, so the reset causes no jump.
 				turnAngle = 0;
@@ -257,7 +257,7 @@ public class MyCamera : MonoBehaviour {
 							if (Mathf.Abs (moveUpOffsetKum) > moveUpOffset) {
 								// Swiping up (positive y) lowers moveUpAngle; moveUpOffset 20 is 2
 								// % of screen height.
-								moveUpAngle = moveUpAngle - 10 * touch1.deltaPosition.y / screenHeight * 1000 * Time.deltaTime;
+								moveUpAngle = moveUpAngle - moveUpVelocity * touch1.deltaPosition.y / screenHeight * 1000 * Time.deltaTime;
 							}
 						}
 					}
@@ -347,7 +347,7 @@ public class MyCamera : MonoBehaviour {
 			elapsedTime = Time.time - startTime;
 			if (elapsedTime < 1) {
 				turnAngleAdditional = GetLinear (0, shootViewTurnAngle, elapsedTime, 1);
-				moveUpAngle = GetLinear (3, shootViewMoveUpAngle, elapsedTime, 1);
+				moveUpAngle = GetLinear (moveUpAngleMin, shootViewMoveUpAngle, elapsedTime, 1);
 				distance = GetLinear (distanceNormal, shootViewDistance, elapsedTime, 1);
 				// Shifts the orbit centre 6 units toward the camera's side of the orbit over 1 s.
 				middlePoint.x = GetLinear (0, (shootViewMiddlePointDelta * Mathf.Cos (turnAngle * factorGradRadiant)), elapsedTime, 1);
@@ -419,11 +419,11 @@ public class MyCamera : MonoBehaviour {
 			if (elapsedTime < 1) {
 				// Middle point x and z are reset only once the second is over.
 				turnAngleAdditional = GetLinear (shootViewTurnAngle, 0, elapsedTime, 1);
-				moveUpAngle 		= GetLinear (shootViewMoveUpAngle, 3, elapsedTime, 1);
+				moveUpAngle 		= GetLinear (shootViewMoveUpAngle, moveUpAngleMin, elapsedTime, 1);
 				distance 			= GetLinear (shootViewDistance, distanceNormal, elapsedTime, 1);
 			} else {
 				turnAngleAdditional = 0;
-				moveUpAngle = 3;
+				moveUpAngle = moveUpAngleMin;
 				distance = distanceNormal;
 				middlePoint.x = 0;
 				middlePoint.z = 0;
@@ -576,14 +576,14 @@ public class MyCamera : MonoBehaviour {
 		status = Status.Normal;
 		turnAngle = 0;
 		turnAngleAdditional = 0;
-		moveUpAngle = 3;
+		moveUpAngle = moveUpAngleMin;
 		distance = distanceNormal;
 	}
 
 	// ********************** CHECK IF  IS CAMERA IN VIEW MODE ****************************
 	public bool IsCameraInViewMode() {
 		// The 0.5 margins give slack above the rest values of 3° and 60°.
-		if (moveUpAngle > 3.5f || camera.fieldOfView < (normalFieldOfView-0.5f) || status != Status.Normal) {
+		if (moveUpAngle > moveUpAngleMin + 0.5f || camera.fieldOfView < (normalFieldOfView-0.5f) || status != Status.Normal) {
 			return true;
 		}else{
 			return false;
@@ -594,7 +594,7 @@ public class MyCamera : MonoBehaviour {
 	public void StopCamera () {
 		// Only stops spin and lowers the angle; the state is unchanged.
 		turnVelocity = 0;
-		moveUpAngle = 3;
+		moveUpAngle = moveUpAngleMin;
 	}
 	
 	public float GetTurnAngle() {
