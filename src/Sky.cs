@@ -12,7 +12,7 @@ public class Sky : MonoBehaviour
 	private GameObject cloud1;
 	private GameObject cloud2;
 	
-	private Color colorBlue;
+	private Color colorLightGrey;
 	
 	
 	private void Awake()
@@ -23,8 +23,7 @@ public class Sky : MonoBehaviour
 		cloud1 = GameObject.FindGameObjectWithTag("cloud1");
 		cloud2 = GameObject.FindGameObjectWithTag("cloud2");
 		
-		// Despite its name, this colour is a light grey with equal channels.
-		colorBlue = new Color(0.785f, 0.785f, 0.785f);
+		colorLightGrey = new Color(0.785f, 0.785f, 0.785f);
 		
 		// generate a random sky: random x in [0, 11)
 		int randomSkyNumber = Random.Range(0, 11);
@@ -59,12 +58,12 @@ public class Sky : MonoBehaviour
 		case 0:
 			rainbow.renderer.enabled = false;
 			sun.renderer.enabled = false;
-			skybox.renderer.material.SetColor("_Color", colorBlue);
+			skybox.renderer.material.SetColor("_Color", colorLightGrey);
 			break;
 		case 1:
 			rainbow.renderer.enabled = true;
 			sun.renderer.enabled = true;
-			skybox.renderer.material.SetColor("_Color", colorBlue);
+			skybox.renderer.material.SetColor("_Color", colorLightGrey);
 			break;
 		case 2:
 			rainbow.renderer.enabled = false;
