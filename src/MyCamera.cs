@@ -464,7 +464,7 @@ public class MyCamera : MonoBehaviour {
 		transform.eulerAngles = cameraRotation;
 
 		//#####################################################
-		//# Kamera-GealAnimation
+		//# Geschütz-Animation
 		//#####################################################
 		if (isMovingCannon) {
 			
@@ -516,10 +516,10 @@ public class MyCamera : MonoBehaviour {
 	// ********************** CheckIfValidTouch ****************************
     bool CheckIfValidTouch(Touch touch)
     {
-        // wenn Touch außerhalb der Emojur / Cannonfire Buttons
+        // wenn Touch außerhalb des Joysticks
         if ((touch.position.x / screenWidth * 100) > touchLimitJoystickX || (touch.position.y / screenHeight * 100) > touchLimitJoystickY)
         {
-            // ... und nicht im Radaranzeige oder Pause-Anzeige
+            // ... und nicht im Schussstärke-Regler
             if ((touch.position.x / screenWidth * 100) < touchLimitForceX || (touch.position.y / screenHeight * 100) < touchLimitForceY)
             {
                 return true;

@@ -67,7 +67,7 @@ public class Process : MonoBehaviour
   private int levelNumber;
   private int levelRelativeNumber;
 
-  // Parts of the looker
+  // Parts of the display
   protected GUIText bannerText;
   protected GUIText guiStatsText;
   protected GUIText loadingText;
