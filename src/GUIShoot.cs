@@ -76,7 +76,7 @@ public class GUIShoot : MonoBehaviour {
 					this.shootValue = Mathf.Min(this.shootValue, 0.69f);
 				} else if (this.isEnabled && this.touch.phase == TouchPhase.Ended) {
 					//Schuss abgeben und Regler wieder auf Null setzen
-					this.force = (int)(this.shootValue / 0.69f * 100);
+					this.force = this.GetForce();
 					if (this.force > 10) {
 						if (!this.bonusLevel) {
 							this.process.Shoot(this.force);
